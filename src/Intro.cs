@@ -14,7 +14,7 @@ public class Intro : MonoBehaviour {
 		 if( ES2.Exists (SaveSlot)){
 		  	Debug.Log("La Sauvegarde existe ");
 
-		  	 ES2.Load <GlobalsSingelton>(SaveSlot);			 	 
+		  	 ES2.Load <GlobalsSingelton>(SaveSlot, GlobalsSingelton.Instance);			 	 
 		}
 		else
 		{

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// Marks where LevelManager spawns a police car.
+public class PoliceStartPoint : MonoBehaviour {
+}
