@@ -91,13 +91,13 @@ public class LevelManager : MonoBehaviour {
 		GameWinned = true;
 		float car_damage = FindObjectOfType<CarEnergyManager>().Energy;
 
-		// Energy 85 gives 3 stars, 60 or 40 gives 2, and 10 gives 0.
+		// Energy 85 gives 3 stars, 60 gives 2, 40 gives 1, and 10 gives 0.
 		if(car_damage > 80)
 			NbStars = 3;
 		else if(car_damage >= 50 && car_damage <= 80)
 			NbStars = 2;
         else if (car_damage >= 30 && car_damage <= 49)
-			NbStars = 2;
+			NbStars = 1;
         else if(car_damage >= 0 && car_damage <= 29)
 			NbStars = 0;
 
@@ -109,8 +109,8 @@ public class LevelManager : MonoBehaviour {
 		Debug.Log("GameFinished");
 		Invoke("ShowWinPanel",1f);
 		GlobalsSingelton.Instance.Levels[GlobalsSingelton.Instance.SelectedLevel] = (int)NbStars;
-		// 12 is the last level index; below it, the next level's entry is set to 0.
-		if(GlobalsSingelton.Instance.SelectedLevel < 12) {
+		// 11 is the last level index; below it, the next level's entry is set to 0.
+		if(GlobalsSingelton.Instance.SelectedLevel < 11) {
 			GlobalsSingelton.Instance.Levels[GlobalsSingelton.Instance.SelectedLevel+1] = 0;
 		}
 		GlobalsSingelton.Instance.Levels[GlobalsSingelton.Instance.SelectedLevel] = (int)NbStars;
@@ -168,8 +168,8 @@ public class LevelManager : MonoBehaviour {
 
 	public void NextLevel() {
 		GlobalsSingelton.Instance.HideInterScreenBanner();
-		// Start reads the incremented SelectedLevel on reload; after level 12, Home loads.
-		if(GlobalsSingelton.Instance.SelectedLevel < 12) {
+		// Start reads the incremented SelectedLevel on reload; after level 11, Home loads.
+		if(GlobalsSingelton.Instance.SelectedLevel < 11) {
 			GlobalsSingelton.Instance.SelectedLevel++;
 			Tools3WG.ShowMeThatFuckingCanvas(LoadPanel, true);
 			Application.LoadLevel(Application.loadedLevel);
