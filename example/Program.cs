@@ -46,6 +46,7 @@ Scenes.Drive(car, zone.gameObject);
 Scenes.Run(2.1f);
 Console.WriteLine($"  police AI on: {zone._ai.enabled}, siren: {zone.PoliceSound.isPlaying}, lights on: {zone.Lights.Count(l => l._light.enabled)}");
 Console.WriteLine($"  minimap camera at {UnityEngine.Object.FindObjectOfType<miniCameraScript>().transform.position}, drawn at {Graphics.lastDrawn}; arrow heading {GameObject.Find("GateArrow").transform.eulerAngles.y:0}");
+Console.WriteLine($"  sphere colliders still on: {UnityEngine.Object.FindObjectsOfType<SphereCollider>().Count(c => c.enabled)}");
 Console.WriteLine("> a police car rams the car at 30");
 Scenes.Ram(car, 30);
 while (!manager.GameWinned)

@@ -229,8 +229,8 @@ public static class Tools3WG
 	//Display
 	public static string FormatSeconds(float elapsed)
 	{
-		// Truncates to whole centiseconds. 125.678 s gives 12567, which is 2 minutes and 7
-		// seconds, so "02:07". Minutes are not capped: 3700 s gives "61:40".
+		// Truncates to whole centiseconds. 125.678 s gives 12567, which is 2 minutes and 5
+		// seconds, so "02:05". Minutes are not capped: 3700 s gives "61:40".
 		int centiseconds = (int)(elapsed * 100.0f);
 		int minutes = centiseconds / (60 * 100);
 		centiseconds -= minutes * (60 * 100);
