@@ -49,7 +49,7 @@ namespace UnityEngine
 
     public enum EventType { Layout, Repaint }
     public enum TextAnchor { UpperCenter, MiddleCenter }
-    public enum RuntimePlatform { Android, LinuxPlayer }
+    public enum RuntimePlatform { Android }
 
     public class Event
     {

@@ -275,7 +275,7 @@ namespace UnityEngine
     public static class Application
     {
         public static int targetFrameRate { get; set; }
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android; // the game is built for Android
+        public static RuntimePlatform platform => RuntimePlatform.Android; // the game is built for Android
         public static string persistentDataPath { get; set; } =
             Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CarChase");
         public static int loadedLevel => Engine.loaded;
