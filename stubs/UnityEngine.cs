@@ -38,7 +38,7 @@ namespace UnityEngine
             return copy;
         }
 
-        static IEnumerable<Component> Live() => Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components);
+        internal static IEnumerable<Component> Live() => Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components);
         public static T FindObjectOfType<T>() where T : Object => Live().OfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => Live().OfType<T>().ToArray();
         public static Object FindObjectOfType(Type type) => Live().FirstOrDefault(type.IsInstanceOfType);
@@ -245,7 +245,7 @@ namespace UnityEngine
             }
         }
 
-        static List<MonoBehaviour> Behaviours() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+        static List<MonoBehaviour> Behaviours() => Object.Live().OfType<MonoBehaviour>().ToList();
         static bool Runs(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
 
         static void Destroy(GameObject g)
