@@ -96,9 +96,9 @@ public class LevelManager : MonoBehaviour {
 			NbStars = 3;
 		else if(car_damage >= 50 && car_damage <= 80)
 			NbStars = 2;
-        else if (car_damage >= 30 && car_damage <= 49)
+        else if (car_damage >= 30 && car_damage < 50)
 			NbStars = 1;
-        else if(car_damage >= 0 && car_damage <= 29)
+        else if(car_damage >= 0 && car_damage < 30)
 			NbStars = 0;
 
 		PlayerCar.GetComponent<RCC_CarControllerV3>().canControl = false;

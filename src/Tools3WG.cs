@@ -198,7 +198,7 @@ public static class Tools3WG
 		if(ShouldScale)
 		{
 			// The shrink step starts only when neither scale tween is running; the grow step below
-			// starts whenever no grow tween is running.
+			// starts whenever no grow tween is running, and waits for the 0.1 s shrink to end.
 			if (Tools3WG.isScalingCanvasFromGameObjectDown == false && Tools3WG.isScalingCanvasFromGameObjectUp == false) {
 				isScalingCanvasFromGameObjectDown = true;
 				rt.DOScale (new Vector3(initialScale/2f, initialScale/2f, initialScale/2f), 0.1f).OnComplete (() => {
@@ -209,7 +209,7 @@ public static class Tools3WG
 
 			if (Tools3WG.isScalingCanvasFromGameObjectUp == false) {
 				isScalingCanvasFromGameObjectUp = true;
-				rt.DOScale (new Vector3(initialScale, initialScale, initialScale), 0.75f).OnComplete(() => {
+				rt.DOScale (new Vector3(initialScale, initialScale, initialScale), 0.75f).SetDelay(0.1f).OnComplete(() => {
 					isScalingCanvasFromGameObjectUp = false;
 				});
 			}

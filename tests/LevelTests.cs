@@ -67,6 +67,7 @@ public class LevelTests : GameTest
     [InlineData(19, 3)]
     [InlineData(20, 2)]
     [InlineData(50, 2)]
+    [InlineData(50.5f, 1)]
     [InlineData(51, 1)]
     [InlineData(70, 1)]
     [InlineData(71, 0)]

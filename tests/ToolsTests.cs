@@ -23,6 +23,8 @@ public class ToolsTests : GameTest
         Assert.Equal((0f, false, false), (group.alpha, group.interactable, group.blocksRaycasts));
         Tools3WG.ShowMeCanvasFromGameObject(panel, true, true);
         Assert.True(group.interactable && group.blocksRaycasts);
+        Scenes.Run(0.1f);
+        Assert.InRange(panel.transform.localScale.x, 0.49f, 0.51f);
         Scenes.Run(0.8f);
         Assert.Equal(1, group.alpha);
         Assert.Equal(new Vector3(1, 1, 1), panel.transform.localScale);
