@@ -89,16 +89,16 @@ public class LevelManager : MonoBehaviour {
 
 	public void GameFinished () {
 		GameWinned = true;
-		float car_damage = FindObjectOfType<CarEnergyManager>().Energy;
+		float car_energy = FindObjectOfType<CarEnergyManager>().Energy;
 
 		// Energy 85 gives 3 stars, 60 gives 2, 40 gives 1, and 10 gives 0.
-		if(car_damage > 80)
+		if(car_energy > 80)
 			NbStars = 3;
-		else if(car_damage >= 50 && car_damage <= 80)
+		else if(car_energy >= 50 && car_energy <= 80)
 			NbStars = 2;
-        else if (car_damage >= 30 && car_damage < 50)
+        else if (car_energy >= 30 && car_energy < 50)
 			NbStars = 1;
-        else if(car_damage >= 0 && car_damage < 30)
+        else if(car_energy >= 0 && car_energy < 30)
 			NbStars = 0;
 
 		PlayerCar.GetComponent<RCC_CarControllerV3>().canControl = false;
