@@ -55,7 +55,7 @@ public class LevelManager : MonoBehaviour {
 		// The level needs objects named "Waypoint 0" and "Waypoint 1"; the car spawns one unit
 		// above the first, facing the second.
 		Transform transStartPos = GameObject.Find("Waypoint 0").transform;
-		PlayerCar = Instantiate(PlayerCarPrefab, transStartPos.transform.position + new Vector3(0f,1f,0f), transStartPos.transform.rotation) as GameObject;
+		PlayerCar = Instantiate(PlayerCarPrefab, transStartPos.transform.position + new Vector3(0f,1f,0f), transStartPos.transform.rotation);
 		PlayerCar.transform.LookAt(GameObject.Find("Waypoint 1").transform);
 		MiniMap.gameObject.SetActive(true);		
 		FindObjectOfType<RCC_Camera>().SetPlayerCar(PlayerCar);
@@ -73,7 +73,7 @@ public class LevelManager : MonoBehaviour {
 		foreach (PoliceStartPoint police in policestart) {
 			Transform trans = police.transform;
 			// PoliceCarPrefabs must not be empty.
-			GameObject carpolice = Instantiate(PoliceCarPrefabs[Random.Range(0,PoliceCarPrefabs.Length)], trans.position + new Vector3(0f,1f,0f), trans.rotation) as GameObject;
+			Instantiate(PoliceCarPrefabs[Random.Range(0,PoliceCarPrefabs.Length)], trans.position + new Vector3(0f,1f,0f), trans.rotation);
 		}
 		Activators = FindObjectsOfType<ZoneActivator>();
 	}

@@ -38,8 +38,7 @@ public static class Tools3WG
 		}
 
 		// The integer Random.Range excludes its max, so the index is always valid here.
-		GameObject goTmp = objectList [UnityEngine.Random.Range(0, objectList.Count)];
-		return goTmp;
+		return objectList [UnityEngine.Random.Range(0, objectList.Count)];
 	}
 
 	/// <summary>
@@ -161,9 +160,7 @@ public static class Tools3WG
 	{
 		// This gives a fraction, not a percent: 30 of 120 gives 0.25. A MaxValue of 0 gives
 		// Infinity or NaN, not an exception.
-		float val = CurrentValue * 100 / MaxValue / 100;
-
-		return val;
+		return CurrentValue * 100 / MaxValue / 100;
 	}
 
 	//--------------------------------------------------------------------------------------------------
