@@ -58,7 +58,7 @@ public class GlobalsSingelton : MonoBehaviour {
 	}
 	//--------------------------------------------------------------------------------------------------
 	//SAVE STATISTICS
-	public void SaveProgress() {;
+	public void SaveProgress() {
 		ES2.Save( Instance, MyGlobals.SaveSlot );
 		
 	}

@@ -367,12 +367,7 @@ public static class Tools3WG
 		// again replaces the previous action.
 		bt.onClick.RemoveAllListeners ();
 		bt.onClick.AddListener (() => {
-			if(args == null){
-				action(args);
-			}else{
-				action(args);
-			}
-				
+			action(args);
 		});
 	}
 
